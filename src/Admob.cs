@@ -2,7 +2,6 @@ using System;
 using GoogleMobileAds.Api;
 using DG.Tweening;
 using UnityEngine;
-using DefaultNamespace;
 
 public static class Admob
 {

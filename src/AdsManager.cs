@@ -1,7 +1,6 @@
 using UnityEngine.Advertisements;
 using System;
 using UnityEngine;
-using DefaultNamespace;
 using DG.Tweening;
 
 public class AdsManager 

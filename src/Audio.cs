@@ -118,9 +118,10 @@ public class Audio : MonoBehaviour
 		AudioClip clip = Resources.Load(path) as AudioClip;
 		ad.mVolume = _volume;
 		ad.mclip = clip;
-		// The delayed play ignores count, so only the action runs after the one delayed playback.
+		// After the delayed playback the clip replays count more times, then the action runs.
 		ad.PlayDelayAudio(false, _volume,time);
 		ad.mAction = action;
+		ad.count = count;
 		return ad;
 	}
 	public static float AudioLength(string path)

@@ -87,6 +87,13 @@ public class CoinShop : MonoBehaviour, IStoreListener  {
 
         AnySDK.getInstance().init(appKey,appSecret,privateKey,oauthLoginServer);
         AnySDKIAP.getInstance().setListener(this,"IAPExternalCall");
+
+        ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        foreach (string id in ProductValueDict.Keys)
+        {
+            builder.AddProduct(id, ProductType.Consumable);
+        }
+        UnityPurchasing.Initialize(this, builder);
     }
 
     /// <summary>
@@ -354,7 +361,7 @@ public class CoinShop : MonoBehaviour, IStoreListener  {
         else
         {
             string mCoinTip = MonoSingleton<GameManager>.Instance().GetMutiLanguage("Text_00029");
-            Tip.Show(mCoinTip);
+            DlgAlert.Show(mCoinTip);
         }
     }
     

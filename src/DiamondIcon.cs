@@ -114,7 +114,7 @@ public class DiamondIcon : MonoBehaviour
                     {
                         if (musicEffect != null)
                         {
-                            _audioMananger.PlayEffect("musicEffect");
+                            _audioMananger.PlayEffect(musicEffect, 1f);
                         }
                         Destroy(gameObject);
                     }

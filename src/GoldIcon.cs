@@ -97,7 +97,7 @@ public class GoldIcon : MonoBehaviour
         {
             EventDispatcher.FireEventHandler(EventMessageType.GoldChange, new FloatEventParameters(money));
             GameObject gold = MonoSingleton<GameManager>.Instance().ProduceEntity(Common.EntityType.Gold);
-            gold.transform.SetParent(MonoSingleton<GameManager>.Instance().controller.road, false);
+            gold.transform.SetParent(MonoSingleton<GameManager>.Instance().controller.GetMainGame().road, false);
             gold.transform.position = this.transform.position;
             MonoSingleton<AudioManager>.Instance().PlayEatGold();
             Destroy(gameObject);

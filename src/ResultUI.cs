@@ -167,7 +167,7 @@ public class ResultUI :  BaseLayer
         // triggered a second time.
         AdsManager.instance.PlayAds(result =>
         {
-            if (result == AdsManager.PlayResult.Finished)
+            if (result == AdsManager.PlayResult.OK)
             {
                 diamondText.text = coin.ToString();
                 goldText.text = gold.ToString();

@@ -4,7 +4,7 @@ public class TempRoleExit : StateMachineBehaviour {
     TempRole role;
     // OnStateEnter is called before OnStateEnter is called on any state inside this state machine
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex){
-        // The role is stored on entry, but the update does nothing with it when the clip ends.
+        // The role is stored on entry and hidden when the exit clip ends.
         role = animator.gameObject.GetComponent<TempRole>();
     }
 
@@ -12,6 +12,7 @@ public class TempRoleExit : StateMachineBehaviour {
 	override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex){
         if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
         {
+            role.gameObject.SetActive(false);
         }
     }
 }

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using GoogleMobileAds.Api;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in's state is global: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty world, with the example's scenes loadable and the ads at their defaults.</summary>
+public abstract class GameTest
+{
+    static bool hooked;
+
+    protected GameTest()
+    {
+        Host.Reset();
+        RewardBasedVideoAd.Outcome = AdOutcome.Rewarded;
+        Advertisement.Ready = true;
+        Advertisement.Result = ShowResult.Finished;
+        if (!hooked) SceneManager.sceneLoaded += Scenes.Build;
+        hooked = true;
+        Assert.NotNull(AdsManager.instance);
+    }
+
+    protected static void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Host.Frame();
+    }
+
+    /// <summary>Runs frames of 0.05 s for the given seconds.</summary>
+    protected static void Run(float seconds)
+    {
+        for (float t = 0; t < seconds - 0.001f; t += 0.05f) Host.Frame(0.05f);
+    }
+
+    protected static T At<T>(string path) { return Scenes.At(path).GetComponent<T>(); }
+
+    protected static GameObject Scene(params string[] names)
+    {
+        GameObject last = null;
+        foreach (var name in names) last = new GameObject(name);
+        return last;
+    }
+
+    /// <summary>What the action prints.</summary>
+    protected static string Output(Action action)
+    {
+        var before = Console.Out;
+        var text = new StringWriter();
+        Console.SetOut(text);
+        try { action(); } finally { Console.SetOut(before); }
+        return text.ToString();
+    }
+}
