@@ -39,6 +39,27 @@ public abstract class GameTest
 
     protected static T At<T>(string path) { return Scenes.At(path).GetComponent<T>(); }
 
+    protected static void Click(string path) { At<UnityEngine.UI.Button>(path).onClick.Invoke(); }
+
+    /// <summary>An inactive object with a Text at each path under it, for a script's lookups; activate it to start.</summary>
+    protected static GameObject WithTexts(string name, params string[] paths)
+    {
+        var root = new GameObject(name);
+        root.SetActive(false);
+        foreach (var path in paths)
+        {
+            var parent = root.transform;
+            foreach (var part in path.Split('/'))
+            {
+                var next = parent.Find(part) ?? new GameObject(part).transform;
+                next.SetParent(parent, false);
+                parent = next;
+            }
+            parent.gameObject.AddComponent<UnityEngine.UI.Text>();
+        }
+        return root;
+    }
+
     protected static GameObject Scene(params string[] names)
     {
         GameObject last = null;
