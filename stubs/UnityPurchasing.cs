@@ -6,7 +6,7 @@ namespace UnityEngine.Purchasing
     public enum ProductType { Consumable, NonConsumable, Subscription }
     public enum PurchaseProcessingResult { Complete, Pending }
     public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+    public enum PurchaseFailureReason { PurchasingUnavailable, UserCancelled, Unknown }
 
     public interface IStoreExtension { }
     public interface IPurchasingModule { }
@@ -63,9 +63,9 @@ namespace UnityEngine.Purchasing
         public Product(ProductDefinition definition, ProductMetadata metadata) { this.definition = definition; this.metadata = metadata; }
         public ProductDefinition definition { get; }
         public ProductMetadata metadata { get; }
-        public bool availableToPurchase { get; set; } = true;
-        public string transactionID { get; set; }
-        public string receipt { get; set; }
+        public bool availableToPurchase { get; } = true;
+        public string transactionID { get; }
+        public string receipt { get; }
     }
 
     public class ProductCollection

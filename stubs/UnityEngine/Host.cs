@@ -116,15 +116,19 @@ namespace UnityEngine
                 methods[(type, name)] = m;
             }
             if (m == null) return false;
-            try { m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            Invoke(m, c, m.GetParameters().Length == 1 ? new[] { arg } : null);
             return true;
         }
 
         internal static void Call(Object target, string method, string arg)
         {
             var m = target.GetType().GetMethods().First(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
-            object[] args = arg == null ? null : new[] { Prefab.Parse(arg, m.GetParameters()[0].ParameterType) };
+            Invoke(m, target, arg == null ? null : new[] { Prefab.Parse(arg, m.GetParameters()[0].ParameterType) });
+        }
+
+        /// <summary>Calls the method; what it throws comes out as itself.</summary>
+        static void Invoke(MethodInfo m, object target, object[] args)
+        {
             try { m.Invoke(target, args); }
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }

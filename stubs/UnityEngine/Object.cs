@@ -134,7 +134,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public bool CompareTag(string value) { return gameObject.CompareTag(value); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
@@ -200,7 +199,7 @@ namespace UnityEngine
         public Vector3 up { get { return rotation * Vector3.up; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public Transform parent { get { return parentValue; } set { SetParent(value); } }
+        public Transform parent { get { return parentValue; } }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 

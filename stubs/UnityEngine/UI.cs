@@ -69,8 +69,8 @@ namespace UnityEngine.Video
         public event EventHandler loopPointReached;
         public VideoClip clip;
         public bool playOnAwake = true;
-        public double time { get; private set; }
-        public bool isPlaying { get; private set; }
+        double time;
+        bool isPlaying;
 
         public void Play() { time = 0; isPlaying = clip != null; }
 
