@@ -174,11 +174,10 @@ namespace UnityEngine
             if (go.activeSelf) Propagate(go, true, true);
         }
 
-        internal static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)
+        internal static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
         {
-            var root = parent == null;
-            var copy = CloneShell(source, parent, map);
-            if (root) foreach (var pair in map.ToArray()) if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
+            var copy = CloneShell(source, null, map);
+            foreach (var pair in map.ToArray()) if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
             return copy;
         }
 

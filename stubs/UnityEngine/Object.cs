@@ -24,7 +24,7 @@ namespace UnityEngine
         {
             var go = original as GameObject ?? ((Component)(object)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            var clone = Host.Clone(go, null, map);
+            var clone = Host.Clone(go, map);
             clone.name = go.name + "(Clone)";
             Host.Enter(clone);
             return (T)map[original];
