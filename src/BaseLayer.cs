@@ -29,7 +29,7 @@ public class BaseLayer : MonoBehaviour, EventReceiver.IEventReceiver
         }
     }
 
-    void OnDestory()
+    void OnDestroy()
     {
         OnViewExit();
     }

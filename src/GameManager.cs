@@ -20,6 +20,12 @@ public class GameManager : MonoSingleton<GameManager>
 
     private Dictionary<LanguageID, Dictionary<string, string>> _languages = new Dictionary<LanguageID, Dictionary<string, string>>();
 
+    void Awake()
+    {
+        // The ads are set up when the game starts, so a video is requested before the first play.
+        _ = AdsManager.instance;
+    }
+
     /// <summary>
     /// The run's speed factor: 1 at difficulty 1, a tenth more for each step above it.
     /// </summary>

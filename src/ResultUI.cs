@@ -201,11 +201,13 @@ public class ResultUI :  BaseLayer
     int tempGold;
     /// <summary>
     /// Starts a 2-second count-up in Update that takes both values from their current amount to
-    /// twice that amount.
+    /// twice that amount. Each count-up starts from zero.
     /// </summary>
     private void DoubleAward()
     {
         time = 2;
+        runTime = 0;
+        percent = 0;
         diamondText.transform.localScale = Vector3.one * 1.2f;
         goldText.transform.localScale = Vector3.one * 1.2f;
         tempCoin = coin;
@@ -220,7 +222,6 @@ public class ResultUI :  BaseLayer
         {
             return;
         }
-        // runTime and percent are not reset here, so the count-up runs once per panel instance.
         runTime += Time.deltaTime;
 
         if (percent < 1)

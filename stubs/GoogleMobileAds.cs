@@ -5,7 +5,8 @@ namespace GoogleMobileAds.Api
 {
     public static class MobileAds
     {
-        public static void Initialize(string appId) { }
+        /// <summary>Starts the SDK with a fresh rewarded video.</summary>
+        public static void Initialize(string appId) { RewardBasedVideoAd.Instance = new RewardBasedVideoAd(); }
     }
 
     public class AdRequest
@@ -36,7 +37,7 @@ namespace GoogleMobileAds.Api
     {
         /// <summary>Set only by a test's own call.</summary>
         public static AdOutcome Outcome = AdOutcome.Rewarded;
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        public static RewardBasedVideoAd Instance { get; internal set; }
 
         bool loaded;
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdStarted, OnAdClosed;

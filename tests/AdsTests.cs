@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -62,6 +63,10 @@ public class AdsTests : GameTest
     [Fact]
     public void AdTestPanelLabelsAvailabilityAndTheSecretShowsItsObjects()
     {
+        // As on a fresh start, nothing has set the ads up: the game does when it starts.
+        typeof(AdsManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(Admob).GetField("rewardVideoAd", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Load("HomeScene");
         var hidden = new GameObject("Hidden");
         hidden.SetActive(false);
         var wrong = Panel(hidden);

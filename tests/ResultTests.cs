@@ -72,9 +72,18 @@ public class ResultTests : GameTest
         Assert.False(At<Button>(Result + "/DoubleBtn").interactable);
         Click(Result + "/IntensifyBtn");
         Assert.NotNull(Scenes.At("Canvas/Upgrade(Clone)"));
+
+        // A revive and a second death on the same panel: a second ad doubles again.
+        At<TempRole>("TempRole").SetGameStart();
+        Click(Result + "/Resurgence");
+        manager.gameHardDegree = 45;
+        result.RefreshResultContent(1234, 6, false, manager.controller, 0, 0, 0);
+        Click(Result + "/DoubleBtn");
+        Run(2.1f);
+        Assert.Equal(new[] { "12", "48" }, new[] { result.diamondText.text, result.goldText.text });
         Time.timeScale = 0;
         Click(Result + "/HomeBtn");
-        Assert.Equal(new[] { 8, 180 }, new[] { UserManager.instance.coin, UserManager.instance.gold });
+        Assert.Equal(new[] { 12, 48 }, new[] { UserManager.instance.coin, UserManager.instance.gold });
         Assert.Equal("HomeScene", SceneManager.GetActiveScene().name);
         Assert.Equal(1, Time.timeScale);
     }

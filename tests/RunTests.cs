@@ -415,7 +415,8 @@ public class RunTests : GameTest, EventReceiver.IEventReceiver
         Assert.Equal("10", result.goldText.text);
         int fired = 0;
         EventDispatcher.AddEventHandler(EventMessageType.GameResult, result, p => fired++);
-        result.OnViewExit();
+        Object.Destroy(result.gameObject);
+        Host.Frame();
         EventDispatcher.FireEventHandler(EventMessageType.GameResult, null);
         Assert.Equal(0, fired);
         EventDispatcher.AddEventHandler(EventMessageType.GameResult, result, p => fired++);

@@ -22,7 +22,6 @@ public abstract class GameTest
         Advertisement.Result = ShowResult.Finished;
         if (!hooked) SceneManager.sceneLoaded += Scenes.Build;
         hooked = true;
-        Assert.NotNull(AdsManager.instance);
     }
 
     protected static void Load(string scene)
