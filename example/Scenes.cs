@@ -107,7 +107,7 @@ public static class Scenes
 
         var temp = Root("TempRole");
         temp.AddComponent<Animator>();
-        temp.AddComponent<TempRole>().role = player;
+        var tempRole = temp.AddComponent<TempRole>();
 
         var background = Root("Background");
         var move = background.AddComponent<BGDoMove>();
@@ -120,6 +120,7 @@ public static class Scenes
         var controller = Root("MainGameController").AddComponent<MainGameController>();
         controller.mainGame = game;
         controller.runPlayer = player;
+        controller.tempRole = tempRole;
         controller.backgrounds = new List<GameObject> { Child(background, "Day"), Child(background, "Night") };
         controller.backgrounds[1].SetActive(false);
 

@@ -18,4 +18,9 @@ public class BulletParabola : Bullet
         speed.y -= Gravity * Time.deltaTime;
         base.Move();
     }
+
+    private void OnTriggerEnter2D(Collider2D coll)
+    {
+        DoTrigger(coll);
+    }
 }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The run's controller: its game, role and monster, the backgrounds it changes between, and the
-/// main button.
+/// main button. It hands the role to the scene's temp role when it wakes.
 /// </summary>
 public class MainGameController : MonoBehaviour
 {
@@ -13,11 +13,13 @@ public class MainGameController : MonoBehaviour
     public Monster currentMonster;
     public List<GameObject> backgrounds;
     public Button mainBtn;
+    public TempRole tempRole;
     private int _bgIndex;
 
     void Awake()
     {
         MonoSingleton<GameManager>.Instance().controller = this;
+        tempRole.role = runPlayer;
     }
 
     public MainGame GetMainGame()

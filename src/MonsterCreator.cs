@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// While it is enabled and the game is on, creates its monster under the road every interval
-/// seconds; the newest is the controller's current monster.
+/// While it is enabled and the game is on, creates its monster at its own place under the road every
+/// interval seconds; the newest is the controller's current monster.
 /// </summary>
 public class MonsterCreator : MonoBehaviour
 {
@@ -24,6 +24,7 @@ public class MonsterCreator : MonoBehaviour
             _time = 0f;
             GameObject created = Instantiate(monster);
             created.transform.SetParent(manager.controller.GetMainGame().road, false);
+            created.transform.position = transform.position;
             manager.controller.currentMonster = created.GetComponent<Monster>();
         }
     }

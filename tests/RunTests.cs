@@ -233,6 +233,10 @@ public class RunTests : GameTest, EventReceiver.IEventReceiver
         Run(1);
         Assert.Equal(-2, arc.transform.position.x, 2);
         Assert.InRange(arc.transform.position.y, -2.5f, -1.5f);
+        arc.damage = 10;
+        arc.SendMessage("OnTriggerEnter2D", role.body);
+        Host.Frame();
+        Assert.False(arc);
 
         foreach (var invincible in new[] { true, false })
         {
@@ -243,7 +247,7 @@ public class RunTests : GameTest, EventReceiver.IEventReceiver
             Host.Frame();
             Assert.False(bomb);
         }
-        Assert.Equal(70, role.curHp);
+        Assert.Equal(60, role.curHp);
         var missed = new GameObject("Bomb").AddComponent<BombMove>();
         missed.SendMessage("OnTriggerEnter2D", Collider("MainGame/Right"));
         Host.Frame();
@@ -375,6 +379,8 @@ public class RunTests : GameTest, EventReceiver.IEventReceiver
         Run(5.1f);
         Assert.Equal("Monster(Clone)", controller.currentMonster.name);
         Assert.Equal("Road", controller.currentMonster.transform.parent.name);
+        Assert.True(controller.GetMainGame().road.position.x < -10);
+        Assert.InRange(controller.currentMonster.transform.position.x, -1, 1);
     }
 
     [Fact]
