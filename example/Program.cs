@@ -40,7 +40,7 @@ public static class Program
         {
             case "click":
                 var button = Scenes.At(words[1])?.GetComponent<Button>();
-                if (button == null || !button.interactable) Console.WriteLine("no button to click at " + words[1]);
+                if (button == null || !button.interactable || !button.gameObject.activeInHierarchy) Console.WriteLine("no button to click at " + words[1]);
                 else button.onClick.Invoke();
                 break;
             case "send":

@@ -25,21 +25,22 @@ namespace anysdk
     public class AnySDKIAP
     {
         static readonly AnySDKIAP instance = new AnySDKIAP();
-        MonoBehaviour listener;
+        string listener;
         string method;
 
         public static AnySDKIAP getInstance() { return instance; }
 
         public void setListener(MonoBehaviour gameObject, string functionName)
         {
-            listener = gameObject;
+            listener = gameObject.name;
             method = functionName;
         }
 
-        /// <summary>The answer comes a frame later, as the native side's message would.</summary>
+        /// <summary>The answer comes a frame later, as the native side's message to the live object of the listener's name would.</summary>
         public void payForProduct(Dictionary<string, string> info, string pluginId)
         {
-            listener.StartCoroutine(Answer(listener, method));
+            var to = GameObject.Find(listener).GetComponent<MonoBehaviour>();
+            to.StartCoroutine(Answer(to, method));
         }
 
         static IEnumerator Answer(MonoBehaviour to, string functionName)

@@ -28,7 +28,7 @@ public class ShopTests : GameTest, EventReceiver.IEventReceiver
     public void GoldIsBoughtWithCoinsOnlyOnConfirm()
     {
         UserManager.instance.coin = 150;
-        MonoSingleton<UIManager>.Instance().LoadBuyColdShop();
+        MonoSingleton<UIManager>.Instance().SendMessage("CreateUI", "Prefabs/UI/CoinShop");
         Host.Frame();
         Assert.Equal("100", At<Text>(Shop + "/BuyGold2/Price").text);
         Click(Shop + "/BuyGold2");
@@ -54,6 +54,11 @@ public class ShopTests : GameTest, EventReceiver.IEventReceiver
         MonoSingleton<UIManager>.Instance().LoadBuyColdShop();
         Host.Frame();
         Assert.Equal("￥28", At<Text>(Shop + "/Item2/Price").text);
+        DlgAlert.Show("");
+        Click("Canvas/DlgAlert(Clone)/GotoShop");
+        Host.Frame();
+        Scenes.At("Canvas").GetComponentsInChildren<CoinShop>()[1].OnClose();
+        Host.Frame();
         Click(Shop + "/Item1");
         Assert.True(Scenes.At(Shop + "/Mask").activeSelf);
         Assert.Contains("当前支付尚未完成", Output(() => Click(Shop + "/Item2")));

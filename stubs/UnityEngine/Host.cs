@@ -112,7 +112,7 @@ namespace UnityEngine
             {
                 for (var t = type; m == null && t != null; t = t.BaseType)
                     m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
+                        .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethodDefinition);
                 methods[(type, name)] = m;
             }
             if (m == null) return false;
