@@ -161,9 +161,7 @@ namespace UnityEngine
         /// <summary>Components of type T on the scene's active objects, in hierarchy order.</summary>
         internal static List<T> Live<T>()
         {
-            var found = new List<T>();
-            foreach (var go in roots.ToArray()) Walk(go, true, c => { if (c is T t) found.Add(t); });
-            return found;
+            return roots.ToArray().SelectMany(go => go.GetComponentsInChildren<T>()).ToList();
         }
 
         /// <summary>Brings an object built outside the scene into it: its components wake as a scene's do.</summary>
