@@ -92,6 +92,9 @@ public static class Admob
 
     public static bool IsAvailable()
     {
+        // A load that failed is asked for again here, since only a close requests the next one.
+        if (!rewardVideoAd.IsLoaded())
+            RequestRewardedVideo();
         return rewardVideoAd.IsLoaded();
     }
 

@@ -64,8 +64,6 @@ public class GoldIcon : MonoBehaviour
             var topRandom = 1f - MonoSingleton<GameManager>.Instance().GetRandomNum(0f, 3f);
             pos.x += tempRandom;
             pos.y += topRandom;
-            pos.x += tempRandom;
-            pos.y += topRandom;
 
             middlePos = pos;
             goldMoveTime = goldMoveTime + moveRandom.y / 2f - UnityEngine.Random.Range(moveRandom.x, moveRandom.y);

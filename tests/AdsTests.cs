@@ -28,6 +28,25 @@ public class AdsTests : GameTest
         Assert.Equal(new[] { OK, Skipped, OK, NoReady, NoReady }, results);
     }
 
+    /// <summary>As on a fresh start: nothing has set the ads up yet.</summary>
+    static void Unset()
+    {
+        typeof(AdsManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        typeof(Admob).GetField("rewardVideoAd", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    [Fact]
+    public void AdmobLoadsAgainAfterItsFirstLoadFailed()
+    {
+        Unset();
+        RewardBasedVideoAd.Outcome = AdOutcome.Missing;
+        var ads = AdsManager.instance;
+        RewardBasedVideoAd.Outcome = AdOutcome.Rewarded;
+        Advertisement.Ready = false;
+        ads.PlayAds(results.Add);
+        Assert.Equal(new[] { OK }, results);
+    }
+
     [Fact]
     public void UnityAdsResultsMapToPlayResults()
     {
@@ -63,9 +82,8 @@ public class AdsTests : GameTest
     [Fact]
     public void AdTestPanelLabelsAvailabilityAndTheSecretShowsItsObjects()
     {
-        // As on a fresh start, nothing has set the ads up: the game does when it starts.
-        typeof(AdsManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        typeof(Admob).GetField("rewardVideoAd", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        // The game sets the ads up when it starts.
+        Unset();
         Load("HomeScene");
         var hidden = new GameObject("Hidden");
         hidden.SetActive(false);
