@@ -13,6 +13,10 @@ public static class Admob
     /// also report Skipped.
     /// </summary>
     private static bool isReceiveReward = false;
+    /// <summary>
+    /// Set when the last load failed, so IsAvailable asks again; a load under way is left to finish.
+    /// </summary>
+    private static bool isLoadFailed = false;
 
 
     public static void Init()
@@ -43,6 +47,7 @@ public static class Admob
     {
 		string adsId = "ca-app-pub-0000000000000000/0000000000";
         AdRequest request = new AdRequest.Builder().Build();
+        isLoadFailed = false;
         rewardVideoAd.LoadAd(request, adsId);
     }
 
@@ -64,6 +69,7 @@ public static class Admob
     private static void OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
         Debug.Log("===== on ad failed to load: " + args.Message);
+        isLoadFailed = true;
     }
 
     private static void OnAdOpening(object sender, EventArgs args)
@@ -93,7 +99,7 @@ public static class Admob
     public static bool IsAvailable()
     {
         // A load that failed is asked for again here, since only a close requests the next one.
-        if (!rewardVideoAd.IsLoaded())
+        if (isLoadFailed)
             RequestRewardedVideo();
         return rewardVideoAd.IsLoaded();
     }
