@@ -12,26 +12,26 @@ public class TempRole : MonoBehaviour
         MonoSingleton<GameManager>.Instance().IsGameOn = true;
         MonoSingleton<GameManager>.Instance().controller.SetMainBtnEnabe(true);
         role.gameObject.SetActive(true);
-        _roleAnimator.SetInteger("AniState", 0);
+        _roleAnimator.SetInteger("AniState", (int)Common.RoleStatus.Idle);
     }
 
     void Start()
     {
         _roleAnimator = GetComponent<Animator>();
-        _roleAnimator.SetInteger("AniState", 9);
+        _roleAnimator.SetInteger("AniState", (int)Common.RoleStatus.Brith);
     }
 
     public void ChangeToDead()
     {
-        _roleAnimator.SetInteger("AniState", 4);
+        _roleAnimator.SetInteger("AniState", (int)Common.RoleStatus.Dead);
     }
 
     /// <summary>
-    /// Called when the dead clip ends: the animator goes back to 0 and the real role revives.
+    /// Called when the dead clip ends: the animator goes back to Idle and the real role revives.
     /// </summary>
     public void DeadDone()
     {
-        _roleAnimator.SetInteger("AniState", 0);
+        _roleAnimator.SetInteger("AniState", (int)Common.RoleStatus.Idle);
         ArouseRole();
     }
 

@@ -307,7 +307,7 @@ public class RunTests : GameTest, EventReceiver.IEventReceiver
 
         new RoleIdle().OnStateEnter(animator, info, 0);
         Assert.Equal(RoleStatus.Idle, role.playerStatus);
-        Assert.Equal(0, animator.GetInteger("AniState"));
+        Assert.Equal((int)RoleStatus.Idle, animator.GetInteger("AniState"));
     }
 
     [Fact]
@@ -333,14 +333,14 @@ public class RunTests : GameTest, EventReceiver.IEventReceiver
     {
         var temp = At<TempRole>("TempRole");
         var animator = temp.GetComponent<Animator>();
-        Assert.Equal(9, animator.GetInteger("AniState"));
+        Assert.Equal((int)RoleStatus.Brith, animator.GetInteger("AniState"));
         temp.SetGameStart();
         Assert.True(manager.IsGameOn);
         Assert.True(controller.mainBtn.interactable);
         Assert.True(controller.runPlayer.gameObject.activeSelf);
-        Assert.Equal(0, animator.GetInteger("AniState"));
+        Assert.Equal((int)RoleStatus.Idle, animator.GetInteger("AniState"));
         temp.ChangeToDead();
-        Assert.Equal(4, animator.GetInteger("AniState"));
+        Assert.Equal((int)RoleStatus.Dead, animator.GetInteger("AniState"));
         controller.runPlayer.curHp = 0;
         var dead = new TempRoleDead();
         dead.OnStateEnter(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
@@ -348,7 +348,7 @@ public class RunTests : GameTest, EventReceiver.IEventReceiver
         Assert.Equal(0, controller.runPlayer.curHp);
         Host.SetNormalizedTime(animator, 1);
         dead.OnStateUpdate(animator, animator.GetCurrentAnimatorStateInfo(0), 0);
-        Assert.Equal(0, animator.GetInteger("AniState"));
+        Assert.Equal((int)RoleStatus.Idle, animator.GetInteger("AniState"));
         Assert.Equal(100, controller.runPlayer.curHp);
         Assert.Equal(RoleStatus.Run, controller.runPlayer.playerStatus);
         var exit = new TempRoleExit();
