@@ -8,7 +8,7 @@ public class NewBehaviourScript : MonoBehaviour {
     /// The static reference is only set in Start. Before that it is null, and a later instance
     /// replaces it.
     /// </summary>
-    public static NewBehaviourScript aaa
+    public static NewBehaviourScript Instance
     {
         get { return newBehaviourScript; }
         set { newBehaviourScript = value; }

@@ -7,7 +7,7 @@ public class Test : MonoBehaviour {
     void Start () {
         // This depends on NewBehaviourScript.Start having run first. Unity does not guarantee the
         // order of Start calls between objects.
-        g22 = NewBehaviourScript.aaa.t;
+        g22 = NewBehaviourScript.Instance.t;
     }
 
     // Update is called once per frame
