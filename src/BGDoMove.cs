@@ -56,8 +56,6 @@ public class BGDoMove : MonoBehaviour
 
     public void DoBgMove(List<Transform> info, float speed)
     {
-        float curTime = Time.time;
-
         for (int i = 0, count = info.Count; i < count; i++)
         {
             Transform target = info[i];

@@ -92,11 +92,10 @@ public class ChooseUi : MonoBehaviour, EventReceiver.IEventReceiver
     {
         // The manager is fetched here because OnEnable calls this before Start.
         _manager = MonoSingleton<GameManager>.Instance();
-        RoleInfo info = UserManager.instance.GetRoleInfo(Common.RoleType.LSL);
         // Role slot i matches RoleType i, so roles must be ordered like the enum.
         for (int i = 0; i < roles.Length; i++)
         {
-            info = UserManager.instance.GetRoleInfo((Common.RoleType)i);
+            RoleInfo info = UserManager.instance.GetRoleInfo((Common.RoleType)i);
             Text level = roles[i].transform.Find("Text").GetComponent<Text>();
             if (info.unlock == true)
             {

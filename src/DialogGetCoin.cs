@@ -41,7 +41,7 @@ public class DialogGetCoin : MonoBehaviour {
         AdsManager.instance.PlayAds((result)=> {
             if(result == AdsManager.PlayResult.OK)
             {
-                RewardPanel reward = MonoSingleton<UIManager>.Instance().CreateUI<RewardPanel>("Prefabs/UI/RewardtPanel");
+                MonoSingleton<UIManager>.Instance().CreateUI<RewardPanel>("Prefabs/UI/RewardtPanel");
             }
         });
     }

@@ -89,8 +89,7 @@ public class MonsterAttack : MonoBehaviour
                 case BulletType.Parabola:
                     bomb.transform.rotation = attackPosList[i].rotation;
                     BulletParabola bp = (BulletParabola)bullet;
-                    Vector2 force = -bullet.transform.up * shootForce[i];
-                    bp.force = force;
+                    bp.force = -bullet.transform.up * shootForce[i];
                     bp.Init();
                     break;
                 default:

@@ -26,8 +26,7 @@ public class NewBehaviourScript : MonoBehaviour {
 		if(Input.GetKeyDown(KeyCode.A))
         {
 
-            var pre = Resources.Load("Prefabs/Scenes/BG_Test");
-            var g = Instantiate(pre) as GameObject;
+            Instantiate(Resources.Load("Prefabs/Scenes/BG_Test"));
           
          
 

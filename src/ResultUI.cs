@@ -83,8 +83,7 @@ public class ResultUI :  BaseLayer
         // gold.
         if (manager.gameHardDegree <= 40)
         {
-            var i = Mathf.Ceil(manager.gameHardDegree / 10.0f);
-            hardDegree = i * 10;
+            hardDegree = Mathf.Ceil(manager.gameHardDegree / 10.0f) * 10;
         }
         else
         {

@@ -52,10 +52,8 @@ public class RewardPanel : MonoBehaviour {
             dura = Mathf.Clamp01(runningTime / allTime);
             // For example, a coin roll of 60 shows +30 after 1 s. The full value shows once dura
             // reaches 1.
-            int _c = (int)(dura * coin);
-            int _d = (int)(dura * diamond);
-            coin_text.text = "+" + _c.ToString();
-            diamond_text.text = "+" + _d.ToString();
+            coin_text.text = "+" + (int)(dura * coin);
+            diamond_text.text = "+" + (int)(dura * diamond);
         }
         else
         {
