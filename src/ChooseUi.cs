@@ -105,9 +105,8 @@ public class ChooseUi : MonoBehaviour, EventReceiver.IEventReceiver
             level.gameObject.SetActive(info.unlock);
         }
         _manager.SetImageSprite(title, "Image_00014", true);
-        // The double negation tests tip through Unity's object bool, so a missing tip just skips
-        // its sprite.
-        if(!!tip)
+        // tip is tested through Unity's object bool, so a missing tip just skips its sprite.
+        if(tip)
             _manager.SetImageSprite(tip, "Image_00049", true);
         for (int i = 0; i < unclokRole.Length; i++)
         {
