@@ -12,7 +12,7 @@ public class RewardPanel : MonoBehaviour {
     public Button close;
     private int coin;
     private int diamond;
-    private float dura;
+    private float percent;
     private bool isEnd;
     private float runningTime;
     private float allTime = 2;
@@ -43,17 +43,17 @@ public class RewardPanel : MonoBehaviour {
             return;
         }
 
-        if (dura < 1)
+        if (percent < 1)
         {
             coin_text.transform.localScale = Vector3.one;
             diamond_text.transform.localScale = Vector3.one;
 
             runningTime += Time.deltaTime;
-            dura = Mathf.Clamp01(runningTime / allTime);
-            // For example, a coin roll of 60 shows +30 after 1 s. The full value shows once dura
+            percent = Mathf.Clamp01(runningTime / allTime);
+            // For example, a coin roll of 60 shows +30 after 1 s. The full value shows once percent
             // reaches 1.
-            coin_text.text = "+" + (int)(dura * coin);
-            diamond_text.text = "+" + (int)(dura * diamond);
+            coin_text.text = "+" + (int)(percent * coin);
+            diamond_text.text = "+" + (int)(percent * diamond);
         }
         else
         {

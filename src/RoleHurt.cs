@@ -10,7 +10,7 @@ public class RoleHurt : StateMachineBehaviour {
     }
 
     // OnStateUpdate is called before OnStateUpdate is called on any state inside this state machine
-    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int m_LayerIndex)
+    override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // normalizedTime reaches 1.0 at the end of the first loop, so the hurt clip always plays
         // once in full before leaving.
